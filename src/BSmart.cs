@@ -27,7 +27,7 @@ namespace NameThisTool
 
 		public Boolean Set(USBInterface cInterface, string sBSmart, Boolean bTrialOnly)
 		{
-			nFlags = (byte)USBMessage.Flags.RequestToSet;
+			nFlags = USBMessage.FLAG_SET;
 
 			Struct sData = new Struct();
 			// The trailing NUL ends the string inside the payload; VariableSizeArray adds one more
@@ -44,7 +44,7 @@ namespace NameThisTool
 		{
 			Boolean bResult;
 
-			nFlags = (byte)USBMessage.Flags.RequestToGet;
+			nFlags = 0;
 			bResult = SendAndReceive(cInterface);
 
             string sBSmartStrings = string.Empty;

@@ -74,7 +74,7 @@ namespace NameThisTool
 
 		public Boolean SetZaltero(USBInterface cInterface, byte nIndex, Fuel FuelData)
         {
-            nFlags = (byte)USBMessage.Flags.RequestToSet;
+            nFlags = USBMessage.FLAG_SET;
 
 			Struct csData = new Struct();
             csData.nFuelIndex = nIndex;
@@ -89,7 +89,7 @@ namespace NameThisTool
 
         public Boolean SetSieg(USBInterface cInterface, byte nIndex, Fuel FuelData)
         {
-            nFlags = (byte)USBMessage.Flags.RequestToSet;
+            nFlags = USBMessage.FLAG_SET;
 
             Struct csData = new Struct();
             csData.nFuelIndex = nIndex;

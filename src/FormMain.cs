@@ -9,7 +9,7 @@ using System.Resources;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using USBCommand;
+using Fuel = NameThisTool.USBCommand.Fuel;
 
 namespace NameThisTool
 {
@@ -161,8 +161,10 @@ namespace NameThisTool
 
             // Sizes the window to fit the wider of the two picture boxes side by side and the
             // settings panel. The height adds the caption and three frame borders. MaximumSize
-            // then stops the user from enlarging it.
-            int winWidth = Width - (splitContainer1.Panel2.Width - (Math.Max(pictureBoxLogo.Width + pictureBoxInstrumentPict.Width, panelInstrumentSettings.Width)));
+            // then stops the user from enlarging it. Panel2 spans the split container's whole width;
+            // the container's own width is read because Mono reports a panel's width as 0 until
+            // the window shows.
+            int winWidth = Width - (splitContainer1.Width - (Math.Max(pictureBoxLogo.Width + pictureBoxInstrumentPict.Width, panelInstrumentSettings.Width)));
             int leftRightBorderSize = System.Windows.Forms.SystemInformation.FrameBorderSize.Width;
             int bottomBorderSize = SystemInformation.CaptionHeight + leftRightBorderSize;
 
@@ -2514,7 +2516,14 @@ namespace NameThisTool
         {
             // Releases the handle obtained in RegisterUSBDeviceNotifications, so that no more
             // device messages are sent to this window.
-            Native.UnregisterDeviceNotification(mDeviceNotifyHandle);
+            try
+            {
+                Native.UnregisterDeviceNotification(mDeviceNotifyHandle);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                // Where user32 lacks device notifications there is nothing to release.
+            }
         }
 
         //--------------------------------------------------------------------------------------------
@@ -2539,10 +2548,18 @@ namespace NameThisTool
             // A flags value of 0 sends notifications to this window handle, where WndProc receives
             // them as WM_DEVICECHANGE. The returned handle is kept so that FormClosing can
             // unregister it.
-            mDeviceNotifyHandle = Native.RegisterDeviceNotification(
-                this.Handle,
-                pDbd,
-                0);
+            try
+            {
+                mDeviceNotifyHandle = Native.RegisterDeviceNotification(
+                    this.Handle,
+                    pDbd,
+                    0);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                // Device arrival messages are a Windows service; without it the window still opens,
+                // and the instrument is found when the window starts.
+            }
         }
 
         //--------------------------------------------------------------------------------------------

@@ -92,7 +92,7 @@ namespace NameThisTool
         ///associated with this command.
         ///</summary>
         public FproMeasurement()
-            : base(USBMessage.CommandType.MeasurementData, 0, new Struct())
+            : base(USBMessage.CommandType.FproMeasurement, 0, new Struct())
         {
         }
         /// <summary>

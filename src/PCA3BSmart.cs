@@ -52,11 +52,11 @@ namespace NameThisTool
 
 
 		public PCA3BSmart()
-			: base(USBMessage.CommandType.SensorBSmart, 0, new Struct()) { }
+			: base(USBMessage.CommandType.PCA3BSmart, 0, new Struct()) { }
 
         public Boolean Set(USBInterface cInterface, int nSensor, string sBSmart, Boolean bTrialOnly, out BSmartCalReturn_T nReturnStatus, out int nStringSensor)
         {
-            nFlags = (byte)USBMessage.Flags.RequestToSet;
+            nFlags = USBMessage.FLAG_SET;
 
             Struct sData = new Struct();
             sData.nSensor = (char)nSensor;
@@ -100,7 +100,7 @@ namespace NameThisTool
 
             oStructData = sBSmartData;
 
-            nFlags = (byte)USBMessage.Flags.RequestToGet;
+            nFlags = 0;
             bResult = SendAndReceive(cInterface);
 
             if (bResult == true)

@@ -61,7 +61,7 @@ namespace NameThisTool
         private static DateTime referenceTime;
 
 		public PCA3BSmartData()
-            : base(USBMessage.CommandType.SensorBSmartInfo, 0, new Struct())
+            : base(USBMessage.CommandType.PCA3BSmartData, 0, new Struct())
         {
             // Calibration dates are counted in seconds from 1970-01-01. The field is static, so
             // every instance sets the same value.

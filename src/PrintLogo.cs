@@ -138,7 +138,7 @@ namespace NameThisTool
 			sData.bTransferFinished = true;
 
 			oStructData = sData;
-			nFlags = (byte)USBMessage.Flags.RequestToSet;
+			nFlags = USBMessage.FLAG_SET;
 
 			return SendAndReceive(cInterface);
 		}

@@ -223,9 +223,9 @@ namespace NameThisTool
             fields.Add(Properties.TestRecordResources.TestID2String, testIDs[1].Replace("\0", ""));
             fields.Add(Properties.TestRecordResources.TestID3String, testIDs[2].Replace("\0", ""));
 
-            // The enum is compared as bytes. Only the DerivedCO mode records gas readings, and in
+            // The enum is compared as bytes. Only the Combustion mode records gas readings, and in
             // other modes the gas cells fall back to "***".
-            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.DerivedCO)
+            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.Combustion)
             {
                 fields.Add(Properties.TestRecordResources.FuelString, dv.FuelCoef.sName);
 
@@ -273,10 +273,10 @@ namespace NameThisTool
             }
 
             // Pressure is written for pressure modes and also alongside combustion readings in
-            // DerivedCO mode.
+            // Combustion mode.
             if ((dv.eMeasurementMode == SavedLogged.MeasurementType.Pressure ||
                 dv.eMeasurementMode == SavedLogged.MeasurementType.PressureAndTemp ||
-                dv.eMeasurementMode == SavedLogged.MeasurementType.DerivedCO))
+                dv.eMeasurementMode == SavedLogged.MeasurementType.Combustion))
             {
                 fields.Add(Properties.TestRecordResources.PressureString, FormatDV.FormatPressure(dv.fPressure, dv.Status.PressureStatus, ePressureUnits, FormatDV.FMT_PRESSURE));
                 fields.Add(Properties.TestRecordResources.PressureUnitsString, FormatDV.GetPressureUnits(ePressureUnits));
@@ -319,7 +319,7 @@ namespace NameThisTool
             fields.Add(Properties.TestRecordResources.TestID2String, testIDs[1].Replace("\0", ""));
             fields.Add(Properties.TestRecordResources.TestID3String, testIDs[2].Replace("\0", ""));
 
-            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.DerivedCO)
+            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.Combustion)
             {
                 fields.Add(Properties.TestRecordResources.FuelString, dv.FuelCoef.sName);
 
@@ -367,7 +367,7 @@ namespace NameThisTool
 
             if ((dv.eMeasurementMode == SavedLogged.MeasurementType.Pressure ||
                 dv.eMeasurementMode == SavedLogged.MeasurementType.PressureAndTemp ||
-                dv.eMeasurementMode == SavedLogged.MeasurementType.DerivedCO))
+                dv.eMeasurementMode == SavedLogged.MeasurementType.Combustion))
             {
                 fields.Add(Properties.TestRecordResources.PressureString, FormatDV.FormatPressure(dv.fPressure, dv.Status.PressureStatus, ePressureUnits, FormatDV.FMT_PRESSURE));
                 fields.Add(Properties.TestRecordResources.PressureUnitsString, FormatDV.GetPressureUnits(ePressureUnits));
@@ -385,7 +385,7 @@ namespace NameThisTool
             fields.Clear();
 
             // The two lists differ only by the NO temperature column. The value is always filled
-            // in DerivedCO mode, but it is written only when the column is present.
+            // in Combustion mode, but it is written only when the column is present.
             if (dv.nInstrumentType == 3)
             {
                 columns = new List<string> { Properties.TestRecordResources.DateString, Properties.TestRecordResources.TimeString,
@@ -440,7 +440,7 @@ namespace NameThisTool
             fields.Add(Properties.TestRecordResources.TestID2String, testIDs[1].Replace("\0", ""));
             fields.Add(Properties.TestRecordResources.TestID3String, testIDs[2].Replace("\0", ""));
             
-            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.DerivedCO)
+            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.Combustion)
             {
                 fields.Add(Properties.TestRecordResources.FuelString, dv.FuelCoef.sName);
 
@@ -556,7 +556,7 @@ namespace NameThisTool
             fields.Add(Properties.TestRecordResources.TestID2String, testIDs[1].Replace("\0", ""));
             fields.Add(Properties.TestRecordResources.TestID3String, testIDs[2].Replace("\0", ""));
 
-            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.DerivedCO)
+            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.Combustion)
             {
                 fields.Add(Properties.TestRecordResources.FuelString, dv.FuelCoef.sName);
 
@@ -601,7 +601,7 @@ namespace NameThisTool
                    fields.Add(Properties.TestRecordResources.AvgSmokeString, FormatDV.FormatReading(dv.nSmokeAverage, dv.SmokeStatus, FormatDV.FMT_SMOKE_AVG));
                    // A bad or absent status writes the absent marker instead of a yes/no answer,
                    // so a stale flag is never reported as fact.
-                   if (dv.OilDeriveStatus != SavedLogged.ReadingStatus.Ok)
+                   if (dv.OilDeriveStatus != Measurement.ReadingStatus.RS_GOOD)
                    {
                        fields.Add(Properties.TestRecordResources.OilDeriveString, FormatDV.FORMAT_BAD_ABSENT);
                    }
@@ -621,7 +621,7 @@ namespace NameThisTool
                    fields.Add(Properties.TestRecordResources.BoilerTempString, FormatDV.FormatTemperature(dv.BoilerTemp, dv.Status.BoilerTemperatureStatus, eTempUnits, FormatDV.FMT_BOILER_TEMP));
                    // The key is a literal string, not a resource, so it only lands in a column
                    // when the column header text matches it exactly.
-                   fields.Add("CO2 Max (%)", FormatDV.FormatReading(dv.FuelCoef.fCO2Max, Measurement.ReadingStatus.Ok, FormatDV.FMT_CO2_MAX));
+                   fields.Add("CO2 Max (%)", FormatDV.FormatReading(dv.FuelCoef.fCO2Max, Measurement.ReadingStatus.RS_GOOD, FormatDV.FMT_CO2_MAX));
             }
 
             if (dv.eMeasurementMode != SavedLogged.MeasurementType.Pressure)
@@ -696,7 +696,7 @@ namespace NameThisTool
                 columns.Insert(4, Properties.TestRecordResources.TestID3String);
             }
             
-            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.DerivedCO)
+            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.Combustion)
             {
                 fields.Add(Properties.TestRecordResources.FuelString, dv.FuelCoef.sName);
                 fields.Add(Properties.TestRecordResources.PercentO2String, FormatDV.FormatReading(dv.fO2, dv.Status.O2Status, FormatDV.FMT_O2));
@@ -720,10 +720,10 @@ namespace NameThisTool
             }
 
             // The && binds tighter than the ||, so the print-pressure option only affects
-            // DerivedCO records. Pressure modes always show pressure.
+            // Combustion records. Pressure modes always show pressure.
             if (dv.eMeasurementMode == SavedLogged.MeasurementType.Pressure ||
                 dv.eMeasurementMode == SavedLogged.MeasurementType.PressureAndTemp ||
-                dv.eMeasurementMode == SavedLogged.MeasurementType.DerivedCO && bPrintPressure != false)
+                dv.eMeasurementMode == SavedLogged.MeasurementType.Combustion && bPrintPressure != false)
             {
                 fields.Add(Properties.TestRecordResources.PressureString, FormatDV.FormatPressure(dv.fPressure, dv.Status.PressureStatus, ePressureUnits, FormatDV.FMT_PRESSURE));
                 fields.Add(Properties.TestRecordResources.PressureUnitsString, FormatDV.GetPressureUnits(ePressureUnits));
@@ -782,7 +782,7 @@ namespace NameThisTool
                 columns.Insert(4, Properties.TestRecordResources.TestID3String);
             }
             
-            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.DerivedCO)
+            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.Combustion)
             {
                 fields.Add(Properties.TestRecordResources.FuelString, dv.FuelCoef.sName);
                 fields.Add(Properties.TestRecordResources.PercentO2String, FormatDV.FormatReading(dv.fO2, dv.Status.O2Status, FormatDV.FMT_O2));
@@ -793,7 +793,7 @@ namespace NameThisTool
                     FormatDV.FMT_SIEG_LAMBDA));
                 fields.Add(Properties.TestRecordResources.PercentCO2String, FormatDV.FormatReading(dv.CombustEqnOutputs.fCO2, dv.CombustEqnOutputs.Status.CO2Status,
                     FormatDV.FMT_ZALTERO_CO2));
-                fields.Add(Properties.TestRecordResources.PercentCO2MaxString, FormatDV.FormatReading(dv.FuelCoef.fCO2Max, Measurement.ReadingStatus.Ok,
+                fields.Add(Properties.TestRecordResources.PercentCO2MaxString, FormatDV.FormatReading(dv.FuelCoef.fCO2Max, Measurement.ReadingStatus.RS_GOOD,
                     FormatDV.FMT_CO2_MAX));
                 fields.Add(Properties.TestRecordResources.PercentEtaString, FormatDV.FormatReading(dv.CombustEqnOutputs.fEta, dv.CombustEqnOutputs.Status.EtaStatus,
                     FormatDV.FMT_SIEG_ETA));
@@ -810,7 +810,7 @@ namespace NameThisTool
 
                 fields.Add(Properties.TestRecordResources.COO2RefString, dv.nCOO2Ref.ToString());
                 fields.Add(Properties.TestRecordResources.AvgSmokeString, FormatDV.FormatReading(dv.nSmokeAverage, dv.SmokeStatus, FormatDV.FMT_SMOKE_AVG));
-                if (dv.OilDeriveStatus != SavedLogged.ReadingStatus.Ok)
+                if (dv.OilDeriveStatus != Measurement.ReadingStatus.RS_GOOD)
                 {
                     fields.Add(Properties.TestRecordResources.OilDeriveString, FormatDV.FORMAT_BAD_ABSENT);
                 }
@@ -839,7 +839,7 @@ namespace NameThisTool
 
             if (dv.eMeasurementMode == SavedLogged.MeasurementType.Pressure ||
                 dv.eMeasurementMode == SavedLogged.MeasurementType.PressureAndTemp ||
-                dv.eMeasurementMode == SavedLogged.MeasurementType.DerivedCO && bPrintPressure != false)
+                dv.eMeasurementMode == SavedLogged.MeasurementType.Combustion && bPrintPressure != false)
             {
                 fields.Add(Properties.TestRecordResources.PressureString, FormatDV.FormatPressure(dv.fPressure, dv.Status.PressureStatus, ePressureUnits, FormatDV.FMT_PRESSURE));
                 fields.Add(Properties.TestRecordResources.PressureUnitsString, FormatDV.GetPressureUnits(ePressureUnits));
@@ -898,7 +898,7 @@ namespace NameThisTool
                 columns.Insert(4, Properties.TestRecordResources.TestID3String);
             }
 
-            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.DerivedCO)
+            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.Combustion)
             {
                 fields.Add(Properties.TestRecordResources.FuelString, dv.FuelCoef.sName);
                 fields.Add(Properties.TestRecordResources.PercentO2String, FormatDV.FormatReading(dv.fO2, dv.Status.O2Status, FormatDV.FMT_O2));
@@ -909,7 +909,7 @@ namespace NameThisTool
                     FormatDV.FMT_SIEG_LAMBDA));
                 fields.Add(Properties.TestRecordResources.PercentCO2String, FormatDV.FormatReading(dv.CombustEqnOutputs.fCO2, dv.CombustEqnOutputs.Status.CO2Status,
                     FormatDV.FMT_ZALTERO_CO2));
-                fields.Add(Properties.TestRecordResources.PercentCO2MaxString, FormatDV.FormatReading(dv.FuelCoef.fCO2Max, Measurement.ReadingStatus.Ok,
+                fields.Add(Properties.TestRecordResources.PercentCO2MaxString, FormatDV.FormatReading(dv.FuelCoef.fCO2Max, Measurement.ReadingStatus.RS_GOOD,
                     FormatDV.FMT_CO2_MAX));
                 fields.Add(Properties.TestRecordResources.PercentEtaString, FormatDV.FormatReading(dv.CombustEqnOutputs.fEta, dv.CombustEqnOutputs.Status.EtaStatus,
                     FormatDV.FMT_SIEG_ETA));
@@ -924,7 +924,7 @@ namespace NameThisTool
 
                 fields.Add(Properties.TestRecordResources.COO2RefString, dv.nCOO2Ref.ToString());
                 fields.Add(Properties.TestRecordResources.AvgSmokeString, FormatDV.FormatReading(dv.nSmokeAverage, dv.SmokeStatus, FormatDV.FMT_SMOKE_AVG));
-                if (dv.OilDeriveStatus != SavedLogged.ReadingStatus.Ok)
+                if (dv.OilDeriveStatus != Measurement.ReadingStatus.RS_GOOD)
                 {
                     fields.Add(Properties.TestRecordResources.OilDeriveString, FormatDV.FORMAT_BAD_ABSENT);
                 }
@@ -957,7 +957,7 @@ namespace NameThisTool
 
             if (dv.eMeasurementMode == SavedLogged.MeasurementType.Pressure ||
                 dv.eMeasurementMode == SavedLogged.MeasurementType.PressureAndTemp ||
-                (dv.eMeasurementMode == SavedLogged.MeasurementType.DerivedCO && bPrintPressure != false) ||
+                (dv.eMeasurementMode == SavedLogged.MeasurementType.Combustion && bPrintPressure != false) ||
                 dv.eMeasurementMode == SavedLogged.MeasurementType.PressureLetBy ||
                 dv.eMeasurementMode == SavedLogged.MeasurementType.PressureTightness)
             {
@@ -982,7 +982,7 @@ namespace NameThisTool
                 fields.Add(Properties.TestRecordResources.ChangePressString, FormatDV.FormatPressure(dv.fDeltaPre, dv.PreDeltaStatus, ePressureUnits, FormatDV.FMT_PRESSURE));
                 // The test time is passed with an Ok status, so it is never flagged, and its unit
                 // label is always seconds.
-                fields.Add(Properties.TestRecordResources.TestTimeString, FormatDV.FormatReading(dv.nTestTime, Measurement.ReadingStatus.Ok, FormatDV.FMT_TEST_TIME));
+                fields.Add(Properties.TestRecordResources.TestTimeString, FormatDV.FormatReading(dv.nTestTime, Measurement.ReadingStatus.RS_GOOD, FormatDV.FMT_TEST_TIME));
                 fields.Add(Properties.TestRecordResources.TestTimeUnitsString, "s");
             }
             // Only one of these two mode checks can match, so the leak-test type key is added at
@@ -1100,7 +1100,7 @@ PollutionUnits.Enum ePollutionUnits, bool bTestIDs, string sSerial, string sUser
                 columns.Insert(4, Properties.TestRecordResources.TestID3String);
             }
 
-            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.DerivedCO)
+            if ((byte)dv.eMeasurementMode == (byte)SavedLogged.MeasurementType.Combustion)
             {
                 fields.Add(Properties.TestRecordResources.PercentO2String, FormatDV.FormatReading(dv.O2.fValue, dv.O2.eStatus, FormatDV.FMT_O2));
                 fields.Add(Properties.TestRecordResources.ppmCOString, FormatDV.FormatPollution(dv.CO.fValue, dv.CO.eStatus, FormatDV.MOLECULAR_WEIGHT_CO, MBTUPerKgFuel, GJPerKgFuel, dv.O2.fValue,
@@ -1125,7 +1125,7 @@ PollutionUnits.Enum ePollutionUnits, bool bTestIDs, string sSerial, string sUser
                         dv.Record.Combustion.Sieg.Lambda.eStatus, FormatDV.FMT_SIEG_LAMBDA));
                     fields.Add(Properties.TestRecordResources.PercentCO2String, FormatDV.FormatReading(dv.Record.Combustion.Sieg.CO2.fValue, dv.Record.Combustion.Sieg.CO2.eStatus,
                         FormatDV.FMT_ZALTERO_CO2));
-                    fields.Add(Properties.TestRecordResources.PercentCO2MaxString, FormatDV.FormatReading(dv.Record.Combustion.Sieg.FuelCoef.fCO2Max, Measurement.ReadingStatus.Ok,
+                    fields.Add(Properties.TestRecordResources.PercentCO2MaxString, FormatDV.FormatReading(dv.Record.Combustion.Sieg.FuelCoef.fCO2Max, Measurement.ReadingStatus.RS_GOOD,
                         FormatDV.FMT_CO2_MAX));
                     fields.Add(Properties.TestRecordResources.PercentEtaString, FormatDV.FormatReading(dv.Record.Combustion.Sieg.Eta.fValue, dv.Record.Combustion.Sieg.Eta.eStatus,
                         FormatDV.FMT_SIEG_ETA));
@@ -1139,7 +1139,7 @@ PollutionUnits.Enum ePollutionUnits, bool bTestIDs, string sSerial, string sUser
                         FormatDV.FMT_SIEG_EFF));
                     fields.Add(Properties.TestRecordResources.AvgSmokeString, FormatDV.FormatReading(dv.Record.Combustion.Sieg.SmokeAverage.fValue,
                         dv.Record.Combustion.Sieg.SmokeAverage.eStatus, FormatDV.FMT_SMOKE_AVG));
-                    if (dv.Record.Combustion.Sieg.OilDerivative.eStatus != SavedLogged.ReadingStatus.Ok)
+                    if (dv.Record.Combustion.Sieg.OilDerivative.eStatus != Measurement.ReadingStatus.RS_GOOD)
                     {
                         fields.Add(Properties.TestRecordResources.OilDeriveString, FormatDV.FORMAT_BAD_ABSENT);
                     }
@@ -1172,7 +1172,7 @@ PollutionUnits.Enum ePollutionUnits, bool bTestIDs, string sSerial, string sUser
 
             if (dv.eMeasurementMode == SavedLogged.MeasurementType.Pressure ||
                 dv.eMeasurementMode == SavedLogged.MeasurementType.PressureAndTemp ||
-                (dv.eMeasurementMode == SavedLogged.MeasurementType.DerivedCO && bPrintPressure != false) ||
+                (dv.eMeasurementMode == SavedLogged.MeasurementType.Combustion && bPrintPressure != false) ||
                 dv.eMeasurementMode == SavedLogged.MeasurementType.PressureLetBy ||
                 dv.eMeasurementMode == SavedLogged.MeasurementType.PressureTightness)
             {
@@ -1195,7 +1195,7 @@ PollutionUnits.Enum ePollutionUnits, bool bTestIDs, string sSerial, string sUser
                 fields.Add(Properties.TestRecordResources.EndPressString, FormatDV.FormatPressure(dv.Pressure.fValue, dv.Pressure.eStatus, ePressureUnits, FormatDV.FMT_PRESSURE));
                 fields.Add(Properties.TestRecordResources.ChangePressString, FormatDV.FormatPressure(dv.Record.LeakTest.DeltaPre.fValue, dv.Record.LeakTest.DeltaPre.eStatus,
                     ePressureUnits, FormatDV.FMT_PRESSURE));
-                fields.Add(Properties.TestRecordResources.TestTimeString, FormatDV.FormatReading(dv.Record.LeakTest.nTestTime, Measurement.ReadingStatus.Ok, FormatDV.FMT_TEST_TIME));
+                fields.Add(Properties.TestRecordResources.TestTimeString, FormatDV.FormatReading(dv.Record.LeakTest.nTestTime, Measurement.ReadingStatus.RS_GOOD, FormatDV.FMT_TEST_TIME));
                 fields.Add(Properties.TestRecordResources.TestTimeUnitsString, "s");
             }
             if (dv.eMeasurementMode == SavedLogged.MeasurementType.PressureLetBy)

@@ -147,19 +147,19 @@ namespace NameThisTool
         /// byte is swapped for the real data.
         /// </summary>
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
-        public struct ProgramResponseStruct
+        public struct ResponseStruct
         {
-            public byte nResponseCode;
+            public ProgramFlash.ResponseCode eResponseCode;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
             public byte[] aData;
         };
 
         /// <summary>
-        /// Same one-byte placeholder scheme as ProgramResponseStruct: a 4-byte address followed by
+        /// Same one-byte placeholder scheme as ResponseStruct: a 4-byte address followed by
         /// the variable data.
         /// </summary>
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
-        public struct ProgramTransferStruct
+        public struct TransferStruct
         {
             public UInt32 nStartAddress;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
@@ -637,6 +637,11 @@ namespace NameThisTool
     /// </summary>
     public class StructCommand<T> : USBCommand where T : new()
     {
+        public StructCommand(USBMessage.CommandType eCmdType)
+            : base(eCmdType, 0, new T())
+        {
+        }
+
         public Type StructType
         {
             get { return typeof(T); }
