@@ -40,12 +40,15 @@ namespace NameThisTool.Tests
             PointAt(nPort);
         }
 
+        /// <summary>
+        /// Changes the setting in the configuration that ConfigurationManager holds (Mono reads a
+        /// changed config file only once).
+        /// </summary>
         private static void PointAt(int nPort)
         {
-            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            object configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Configuration config = (Configuration)configSystem.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(configSystem);
             config.AppSettings.Settings["InstrumentEndpoint"].Value = "localhost:" + nPort;
-            config.Save(ConfigurationSaveMode.Modified);
-            ConfigurationManager.RefreshSection("appSettings");
         }
 
         /// <summary>
@@ -112,6 +115,20 @@ namespace NameThisTool.Tests
         public static bool Shows(PictureBox box, Bitmap picture)
         {
             return ((Bitmap)box.Image).GetPixel(1, 1) == picture.GetPixel(1, 1);
+        }
+
+        /// <summary>
+        /// Lets the window run until the condition holds, as it would while a worker runs.
+        /// </summary>
+        public static void RunUntil(Func<bool> condition)
+        {
+            DateTime limit = DateTime.Now.AddSeconds(60);
+            while (!condition() && DateTime.Now < limit)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(condition());
         }
 
         public static bool Offered(ToolStripMenuItem item)

@@ -25,7 +25,9 @@ namespace InstrumentStandIn
         public StandIn(string sModel, int nPort)
         {
             state = State.Load(sModel);
+            LoadTests();
             listener = new TcpListener(IPAddress.Loopback, nPort);
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
         }
 
         public int Port
@@ -60,6 +62,7 @@ namespace InstrumentStandIn
                 }
                 using (client)
                 {
+                    client.NoDelay = true;
                     ServeClient(client.GetStream());
                 }
             }
@@ -83,8 +86,8 @@ namespace InstrumentStandIn
                     {
                         aReply = Answer(request).ToByteArray();
                     }
-                    stream.Write(new[] { (byte)aReply.Length, (byte)(aReply.Length >> 8) }, 0, 2);
-                    stream.Write(aReply, 0, aReply.Length);
+                    byte[] aFrame = new[] { (byte)aReply.Length, (byte)(aReply.Length >> 8) }.Concat(aReply).ToArray();
+                    stream.Write(aFrame, 0, aFrame.Length);
                     if (state.eMode != eModeBefore)
                     {
                         return;

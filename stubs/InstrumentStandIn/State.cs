@@ -35,10 +35,11 @@ namespace InstrumentStandIn
         public ProgramFlash.Info.Struct flashInfo;
         public byte[] aFlash;
         public Dictionary<string, string> values = new Dictionary<string, string>();
+        public List<Sensor> sensors = new List<Sensor>();
 
         public static string Folder
         {
-            get { return Path.GetDirectoryName(typeof(State).Assembly.Location); }
+            get { return Path.GetDirectoryName(new Uri(typeof(State).Assembly.CodeBase).LocalPath); }
         }
 
         public static State Load(string sModel)
@@ -46,9 +47,9 @@ namespace InstrumentStandIn
             State s = new State();
             foreach (string sLine in File.ReadAllLines(Path.Combine(Folder, sModel + ".txt")))
             {
-                string sData = sLine.Split('#')[0];
+                string sData = sLine;
                 int nEquals = sData.IndexOf('=');
-                if (nEquals > 0)
+                if (nEquals > 0 && !sData.StartsWith("#"))
                 {
                     s.values[sData.Substring(0, nEquals).Trim()] = sData.Substring(nEquals + 1).Trim();
                 }
@@ -88,6 +89,10 @@ namespace InstrumentStandIn
             foreach (USBMessage.CommandType eFlag in new[] { USBMessage.CommandType.PrintPressure, USBMessage.CommandType.ButtonSound, USBMessage.CommandType.NOxMethod, USBMessage.CommandType.DateFormat })
             {
                 s.flags[eFlag] = s.Text(eFlag.ToString(), "0") == "1";
+            }
+            for (int i = 0; s.values.ContainsKey("sensor." + i); i++)
+            {
+                s.sensors.Add(StandIn.ParseSensor(s.List("sensor." + i)));
             }
             string[] aLogoSize = s.List("default_logo_size");
             if (aLogoSize.Length == 2)

@@ -16,6 +16,15 @@ namespace InstrumentStandIn
         {
             switch (eType)
             {
+                case CommandType.SavedLoggedCount:
+                case CommandType.SavedLogged:
+                    return Records(eType == CommandType.SavedLoggedCount, aBody, ref aReply);
+                case CommandType.BSmart:
+                    return SingleCode(bSet, aBody, ref aReply);
+                case CommandType.PCA3BSmartData:
+                    return SensorTable(ref aReply);
+                case CommandType.PCA3BSmart:
+                    return SensorCode(bSet, aBody, ref aReply);
                 case CommandType.CustomFuel:
                     CustomFuel.Struct sFuel = Read<CustomFuel.Struct>(aBody);
                     if (sFuel.nFuelIndex >= state.aCustomFuels.Length)
