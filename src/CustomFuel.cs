@@ -135,9 +135,7 @@ namespace NameThisTool
             FuelData.Zaltero.fMBTU = r.ReadSingle();
             FuelData.Zaltero.fGJ = r.ReadSingle();
             byte[] arrFuelName = r.ReadBytes(16);
-            // The name is stored in the Sieg part, not the Zaltero part, even though Zaltero constants
-            // are read here.
-            FuelData.Sieg.sName = System.Text.Encoding.ASCII.GetString(arrFuelName).Trim("\0".ToCharArray());
+            FuelData.Zaltero.sName = System.Text.Encoding.ASCII.GetString(arrFuelName).Trim("\0".ToCharArray());
             return FuelData;
         }
 

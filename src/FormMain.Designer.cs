@@ -737,6 +737,7 @@ namespace NameThisTool
             resources.ApplyResources(this.buttonCancelSetCustomerLogo, "buttonCancelSetCustomerLogo");
             this.buttonCancelSetCustomerLogo.Name = "buttonCancelSetCustomerLogo";
             this.buttonCancelSetCustomerLogo.UseVisualStyleBackColor = true;
+            this.buttonCancelSetCustomerLogo.Click += new System.EventHandler(this.buttonCancelSetCustomerLogo_Click);
             // 
             // buttonDefaultCustomerLogo
             // 

@@ -2156,6 +2156,12 @@ namespace NameThisTool
         }
 
         //--------------------------------------------------------------------------------------------
+        private void buttonCancelSetCustomerLogo_Click(object sender, EventArgs e)
+        {
+            ShowAPanel(ref panelDefault);
+        }
+
+        //--------------------------------------------------------------------------------------------
         private void customFuelToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ShowAPanel(ref panelCustomFuel);
@@ -2240,8 +2246,8 @@ namespace NameThisTool
                 }
                 else
                 {
-                    string errorMsg = equationType ? Properties.NameThisToolResources.CoefficientsIncompatibleWithInstrumentSiegertEuropeanString :
-                        Properties.NameThisToolResources.CoefficientsIncompatibleWithInstrumentJalnolixUSAString;
+                    string errorMsg = equationType ? Properties.NameThisToolResources.CoefficientsIncompatibleWithInstrumentJalnolixUSAString :
+                        Properties.NameThisToolResources.CoefficientsIncompatibleWithInstrumentSiegertEuropeanString;
                     MessageBox.Show(errorMsg, Properties.NameThisToolResources.CustomFuelString);
                 }
             }
@@ -2284,8 +2290,7 @@ namespace NameThisTool
                     emptyCust.Sieg.fT0 = 0.0f;
                     emptyCust.Sieg.fGJ = 0.0f;
                     emptyCust.Sieg.fMBTU = 0.0f;
-                    // The name is cleared through Zaltero even on the Sieg branch.
-                    emptyCust.Zaltero.sName = "";
+                    emptyCust.Sieg.sName = "";
                     cInstrument.SetCustomFuelSieg(nIndex, emptyCust);
                 }
                 updateCustFuelNames();

@@ -56,7 +56,7 @@ namespace NameThisTool
 
                     byte[] chars = reader.ReadBytes(16);
                     // Trailing and leading NUL padding is removed from the 16-byte name field.
-                    m_FuelData.CustFuel.Sieg.sName = Encoding.ASCII.GetString(chars).Trim("\0".ToCharArray());
+                    m_FuelData.CustFuel.Zaltero.sName = Encoding.ASCII.GetString(chars).Trim("\0".ToCharArray());
                 }
                 else
                 {

@@ -81,12 +81,28 @@ namespace NameThisTool.Tests
         /// </summary>
         public static List<string> AnswerMessageBoxes(DialogResult eAnswer, Action action)
         {
+            return AnswerDialogs(eAnswer, null, action);
+        }
+
+        /// <summary>
+        /// As AnswerMessageBoxes, and a file dialog gets the file name typed and Open clicked.
+        /// </summary>
+        public static List<string> AnswerDialogs(DialogResult eAnswer, string sFileName, Action action)
+        {
             List<string> messages = new List<string>();
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
                 foreach (Form open in Application.OpenForms)
                 {
+                    if (open.GetType().Name == "DialogForm" && open.Visible)
+                    {
+                        object fileDialog = open.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
+                        Func<string, Control> control = sName => (Control)typeof(FileDialog).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fileDialog);
+                        control("fileNameComboBox").Text = sFileName;
+                        ((Button)control("openSaveButton")).PerformClick();
+                        break;
+                    }
                     if (open.GetType().Name == "MessageBoxForm" && open.Visible)
                     {
                         messages.Add((string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open));
