@@ -48,6 +48,10 @@ namespace NameThisTool.Tests
                 Assert.InRange((DateTime.Now.AddSeconds(standIn.state.nClockOffsetSeconds) - shown).TotalSeconds, -1, 3);
                 Assert.InRange((DateTime.Now - DateTime.Parse(Helpers.Get<Label>(form, "labelSystemTime").Text, european)).TotalSeconds, -1, 3);
 
+                Helpers.Click(form, "buttonCancelInstrumentTime_Click");
+                Assert.Equal(-3725, standIn.state.nClockOffsetSeconds);
+
+                Helpers.Click(form, "setInstrumentTimeToolStripMenuItem_Click");
                 Helpers.Click(form, "buttonSetInstrumentTime_Click");
                 Assert.True(Helpers.Get<Panel>(form, "panelDefault").Visible);
                 Assert.InRange(standIn.state.nClockOffsetSeconds, -2, 0);

@@ -166,5 +166,18 @@ namespace NameThisTool.Tests
                 Assert.True(Helpers.Offered(Helpers.Get<ToolStripMenuItem>(form, "settingsToolStripMenuItem")));
             }
         }
+
+        [Fact]
+        public void ABootLoaderThatListsItsRangesGetsThePackageProgrammed()
+        {
+            using (StandIn standIn = Helpers.StartStandIn("InsightPlus"))
+            using (FormMain form = Helpers.ShowForm())
+            {
+                Helpers.Click(form, "updateInstrumentSoftwareToolStripMenuItem_Click");
+                Assert.Equal("", Update(form, Package(InstrumentTypeStatus.ModelClass.InsightPlus, 5, 0x4000, 300)));
+                Assert.Equal(InstrumentTypeStatus.OperatingMode.Normal, standIn.state.eMode);
+                Assert.Equal(Enumerable.Range(0, 300).Select(x => (byte)(x * 7)).Concat(Enumerable.Repeat((byte)0, 84)), standIn.state.aFlash.Take(384));
+            }
+        }
     }
 }
