@@ -52,23 +52,18 @@ namespace NameThisTool
             try
             {
                 string[] aEndpoint = ConfigurationManager.AppSettings["InstrumentEndpoint"].Split(':');
-                TcpClient cNewClient = new TcpClient();
-                try
-                {
-                    cNewClient.Connect(aEndpoint[0], int.Parse(aEndpoint[1]));
-                }
-                catch (SocketException)
-                {
-                    cNewClient.Close();
-                    return false;
-                }
-                cNewClient.NoDelay = true;
-                cClient = cNewClient;
+                cClient = new TcpClient();
+                cClient.Connect(aEndpoint[0], int.Parse(aEndpoint[1]));
+                cClient.NoDelay = true;
                 return true;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                Console.WriteLine(e.ToString());
+                if (cClient != null)
+                {
+                    cClient.Close();
+                    cClient = null;
+                }
                 return false;
             }
         }
