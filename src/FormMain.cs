@@ -1242,9 +1242,10 @@ namespace NameThisTool
         //--------------------------------------------------------------------------------------------
         private void buttonCloseTestID_Click(object sender, EventArgs e)
         {
-            checkTestIDsForChangesAndSave();
-
-            ShowAPanel(ref panelDefault);
+            if (checkTestIDsForChangesAndSave())
+            {
+                ShowAPanel(ref panelDefault);
+            }
         }
 
         //--------------------------------------------------------------------------------------------

@@ -66,6 +66,7 @@ namespace NameThisTool.Tests
                 Assert.Equal("Let By", Cell(aRows, 2, "Leak Test Type"));
                 Assert.Equal("3.00", Cell(aRows, 2, "Change Press"));
                 Assert.Equal("9", Cell(aRows, 3, "Ambient CO Max"));
+                Assert.Equal("", Cell(aRows, 3, "Test ID 1"));
             }
         }
 

@@ -127,6 +127,11 @@ namespace NameThisTool.Tests
                 Helpers.Get<TextBox>(form, "textBoxTestID3").Text = "Roof";
                 Helpers.Click(form, "buttonSetTestID_Click");
                 Assert.Equal("Roof", standIn.state.aTestIDs[4][2]);
+
+                line1.Text = "Shed";
+                Assert.Single(Helpers.AnswerMessageBoxes(DialogResult.Cancel, () => Helpers.Click(form, "buttonCloseTestID_Click")));
+                Assert.True(Helpers.Get<Panel>(form, "panelTestIDs").Visible);
+                Assert.Equal("Shed", line1.Text);
             }
         }
 

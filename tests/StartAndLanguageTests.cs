@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
+using InstrumentStandIn;
 using Xunit;
 
 namespace NameThisTool.Tests
@@ -35,27 +36,33 @@ namespace NameThisTool.Tests
         [Fact]
         public void ASavedLanguageIsTheCultureOfTheRelaunchedWindow()
         {
-            Helpers.PointAtNothing();
             CultureInfo original = Thread.CurrentThread.CurrentCulture;
             try
             {
-                using (FormMain form = Helpers.ShowForm())
+                using (StandIn standIn = Helpers.StartStandIn("PCA3"))
                 {
-                    Helpers.Click(form, "languageToolStripMenuItem_Click");
-                    UserControlLanguageSettings languagePanel = Helpers.Get<UserControlLanguageSettings>(form, "userControlLanguageSettings");
-                    Helpers.Get<ComboBox>(languagePanel, "comboBoxLanguages").SelectedIndex = (int)LanguageSettings.SupportedLanguages.French;
-                    Helpers.Click(languagePanel, "buttonSaveSetting_Click");
-                    Assert.True(Helpers.Get<Button>(languagePanel, "buttonRelaunchApplication").Visible);
-                    Helpers.Click(languagePanel, "buttonRelaunchApplication_Click");
-                    Assert.Equal(FormMain.ExitCodes.ExitWithRelaunch, form.ExitCode);
-                }
+                    using (FormMain form = Helpers.ShowForm())
+                    {
+                        Helpers.Click(form, "languageToolStripMenuItem_Click");
+                        UserControlLanguageSettings languagePanel = Helpers.Get<UserControlLanguageSettings>(form, "userControlLanguageSettings");
+                        Helpers.Get<ComboBox>(languagePanel, "comboBoxLanguages").SelectedIndex = (int)LanguageSettings.SupportedLanguages.French;
+                        Helpers.Click(languagePanel, "buttonSaveSetting_Click");
+                        Assert.True(Helpers.Get<Button>(languagePanel, "buttonRelaunchApplication").Visible);
+                        Helpers.Click(languagePanel, "buttonRelaunchApplication_Click");
+                        Assert.Equal(FormMain.ExitCodes.ExitWithRelaunch, form.ExitCode);
+                    }
 
-                using (FormMain relaunched = Helpers.ShowForm())
-                {
-                    Assert.Equal("fr-FR", Thread.CurrentThread.CurrentCulture.Name);
-                    Helpers.Click(relaunched, "setInstrumentTimeToolStripMenuItem_Click");
-                    string sShown = Helpers.Get<Label>(relaunched, "labelSystemTime").Text;
-                    Assert.Equal(DateTime.Now.ToString("d", new CultureInfo("fr-FR")), sShown.Split(' ')[0]);
+                    using (FormMain relaunched = Helpers.ShowForm())
+                    {
+                        Assert.Equal("fr-FR", Thread.CurrentThread.CurrentCulture.Name);
+                        foreach (string sMenu in instrumentMenus)
+                        {
+                            Assert.True(Helpers.Offered(Helpers.Get<ToolStripMenuItem>(relaunched, sMenu)), sMenu);
+                        }
+                        Helpers.Click(relaunched, "setInstrumentTimeToolStripMenuItem_Click");
+                        string sShown = Helpers.Get<Label>(relaunched, "labelSystemTime").Text;
+                        Assert.Equal(DateTime.Now.ToString("d", new CultureInfo("fr-FR")), sShown.Split(' ')[0]);
+                    }
                 }
             }
             finally

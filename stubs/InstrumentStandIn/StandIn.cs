@@ -60,11 +60,14 @@ namespace InstrumentStandIn
                 {
                     return;
                 }
-                using (client)
+                new Thread(() =>
                 {
-                    client.NoDelay = true;
-                    ServeClient(client.GetStream());
-                }
+                    using (client)
+                    {
+                        client.NoDelay = true;
+                        ServeClient(client.GetStream());
+                    }
+                }) { IsBackground = true }.Start();
             }
         }
 
@@ -153,14 +156,15 @@ namespace InstrumentStandIn
         }
 
         /// <summary>
-        /// Lays out a struct as the program marshals it; with a tail, the struct's one-byte
-        /// placeholder is replaced by the tail.
+        /// Lays out a struct as the program marshals it, on cleared memory so that fields it leaves
+        /// null are zeros; with a tail, the struct's one-byte placeholder is replaced by the tail.
         /// </summary>
         internal static byte[] Bytes(object oStruct, byte[] aTail = null)
         {
             int nSize = Marshal.SizeOf(oStruct);
             byte[] aBytes = new byte[nSize];
             IntPtr pBuffer = Marshal.AllocHGlobal(nSize);
+            Marshal.Copy(aBytes, 0, pBuffer, nSize);
             Marshal.StructureToPtr(oStruct, pBuffer, false);
             Marshal.Copy(pBuffer, aBytes, 0, nSize);
             Marshal.FreeHGlobal(pBuffer);
