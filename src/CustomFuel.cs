@@ -29,6 +29,7 @@ namespace NameThisTool
         {
             Boolean bSuccess = false;
             
+            nFlags = 0;
             Struct csData = new Struct();
             csData.nFuelIndex = nIndex;
 
@@ -53,6 +54,7 @@ namespace NameThisTool
         {
             Boolean bSuccess = false;
 
+            nFlags = 0;
             Struct csData = new Struct();
             csData.nFuelIndex = nIndex;
 

@@ -993,7 +993,7 @@ namespace NameThisTool
                                 buttonSavedLoggedCancel.Enabled = false;
                             }
                             EnableMenu(false);
-                            bwSavedLogged.RunWorkerAsync();
+                            bwSavedLogged.RunWorkerAsync(textBoxSavedLoggedFile.Text);
                         }
                     }
                 }
@@ -1037,11 +1037,11 @@ namespace NameThisTool
                             {
                                 if (!bStartedFile)
                                 {
-                                    record.SaveHeader(textBoxSavedLoggedFile.Text);
+                                    record.SaveHeader((string)e.Argument);
                                     bStartedFile = true;
                                 }
 
-                                record.Save(textBoxSavedLoggedFile.Text);
+                                record.Save((string)e.Argument);
                             }
                         }
                     }
@@ -1935,8 +1935,8 @@ namespace NameThisTool
             cInstrument.SetPressureUnits((PressureUnits.Enum)comboBoxSettingsPressUnits.SelectedIndex);
             cInstrument.SetPollutionUnits((PollutionUnits.Enum)((byte)(comboBoxSettingsPollutionUnits.SelectedIndex)));
             // The fuel index goes through the enum map, so the instrument receives its own index
-            // and not the combo position.
-            if (cInstrument.SetFuelIndex())
+            // and not the combo position. With no fuel chosen, none is sent.
+            if (cInstrument.SetFuelIndex() && comboBoxFuelSetting.SelectedIndex != -1)
             {
                 cInstrument.SetFuelIndex((byte)m_aFuelEnum[comboBoxFuelSetting.SelectedIndex]);
             }
@@ -2122,10 +2122,10 @@ namespace NameThisTool
                 }
                 else
                 {
-                    // Passing null selects the instrument's default logo. The bar is set to full
-                    // directly, because no progress is tracked for this case.
+                    // Passing null selects the instrument's default logo. The bar is reported full
+                    // at once, because no progress is tracked for this case.
                     cInstrument.SetPrintLogo(null, bwCustomerLogo);
-                    pbarCustomerLogo.Value = pbarCustomerLogo.Maximum;
+                    bwCustomerLogo.ReportProgress(pbarCustomerLogo.Maximum);
                 }
                 System.Threading.Thread.Sleep(2);
             }
@@ -2144,12 +2144,17 @@ namespace NameThisTool
 
             // Reads the logo back from the instrument, so that the preview shows what the
             // instrument actually stored rather than the file that was sent.
-            cInstrument.GetPrintLogo(out m_CurrentLogo);
-
-            // The logo is cloned before display, so the picture box does not share the bitmap held
-            // in m_CurrentLogo.
-            pictureBoxCustomerLogoCurrent.Image = (Image)m_CurrentLogo.Clone();
-            Instrument.ScaleImageToFit(pictureBoxCustomerLogoCurrent);
+            if (cInstrument.GetPrintLogo(out m_CurrentLogo))
+            {
+                // The logo is cloned before display, so the picture box does not share the bitmap
+                // held in m_CurrentLogo.
+                pictureBoxCustomerLogoCurrent.Image = (Image)m_CurrentLogo.Clone();
+                Instrument.ScaleImageToFit(pictureBoxCustomerLogoCurrent);
+            }
+            else
+            {
+                pictureBoxCustomerLogoCurrent.Image = null;
+            }
 
             pbarCustomerLogo.Value = pbarCustomerLogo.Minimum;
 
@@ -2351,7 +2356,7 @@ namespace NameThisTool
             if (!bwSoftwareUpdate.IsBusy)
             {
                 EnableMenu(false);
-                bwSoftwareUpdate.RunWorkerAsync();
+                bwSoftwareUpdate.RunWorkerAsync(textBoxSoftwareUpdateFile.Text);
             }
         }
 
@@ -2361,9 +2366,9 @@ namespace NameThisTool
             Thread.CurrentThread.CurrentCulture = presentCultureInfo;
             Thread.CurrentThread.CurrentUICulture = presentCultureInfo;
 
-            // The package is loaded again from the text box at run time. The TextChanged load
-            // serves only to show the file's version.
-            if (m_SoftwarePackage.Load(textBoxSoftwareUpdateFile.Text))
+            // The package is loaded again from the text box's file at run time. The TextChanged
+            // load serves only to show the file's version.
+            if (m_SoftwarePackage.Load((string)e.Argument))
             {
                 ProgramFlash.ResponseCode nProgResp;
                 InstrumentTypeStatus.ModelClass ePkgWithStatus;
@@ -2409,7 +2414,7 @@ namespace NameThisTool
             else
             {
                 // Tells apart an empty path and a file that failed to load as a package.
-                if (textBoxSoftwareUpdateFile.Text != "")
+                if ((string)e.Argument != "")
                 {
                     e.Result = Properties.NameThisToolResources.InvalidPackageSelectedString;
                 }
@@ -2439,7 +2444,11 @@ namespace NameThisTool
         //--------------------------------------------------------------------------------------------
         private void bwSoftwareUpdate_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if ((e.Result != null) && (e.Result.GetType() == typeof(System.String)))
+            if (e.Error != null)
+            {
+                MessageBox.Show(Properties.NameThisToolResources.AnErrorOccurredString + " " + e.Error.Message, Properties.NameThisToolResources.ErrorUpdateInstrumentString);
+            }
+            else if ((e.Result != null) && (e.Result.GetType() == typeof(System.String)))
             {
                 MessageBox.Show((string)e.Result, Properties.NameThisToolResources.ErrorUpdateInstrumentString);
             }
@@ -2566,6 +2575,7 @@ namespace NameThisTool
                 // Device arrival messages are a Windows service; without it the window still opens,
                 // and the instrument is found when the window starts.
             }
+            Marshal.FreeHGlobal(pDbd);
         }
 
         //--------------------------------------------------------------------------------------------
@@ -2594,8 +2604,8 @@ namespace NameThisTool
         protected override void WndProc(ref Message m)
         {
             // Every device arrival or removal re-detects the instrument and rebuilds the menus.
-            // This is skipped during a firmware update, because the instrument re-enumerating
-            // mid-flash would otherwise reset the form under the worker.
+            // This is skipped while a worker uses the instrument (firmware update, record retrieval
+            // or logo transfer), because re-detecting it would reset the link under the worker.
             if (m.Msg == Native.WM_DEVICECHANGE)
             {
                 int wParam = m.WParam.ToInt32();
@@ -2603,7 +2613,7 @@ namespace NameThisTool
                 {
                     case Native.DBT_DEVICEARRIVAL:
                     case Native.DBT_DEVICEREMOVECOMPLETE:
-                        if (!bwSoftwareUpdate.IsBusy)
+                        if (!bwSoftwareUpdate.IsBusy && !bwSavedLogged.IsBusy && !bwCustomerLogo.IsBusy)
                         {
                             InitInstrumentAndWindow();
                         }

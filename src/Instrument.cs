@@ -411,10 +411,10 @@ namespace NameThisTool
 
         public bool GetSavedLoggedRecords(out TestRecord[] aTests, bool bSaved, ref BackgroundWorker bw)
         {
-            bool bResult = true;
+            bool bResult = GetSavedLoggedRecords();
             aTests = null;
         
-            if (GetSavedLoggedRecords())
+            if (bResult)
             {
                 uint nCnt = 0;            
                 TemperatureUnits.Enum eTempUnits = TemperatureUnits.Enum.Celsius;
@@ -429,9 +429,10 @@ namespace NameThisTool
 
                 byte nID, nLine;
                 uint nStringLength;
-                // The return value of GetTestIDLimits is used as the equation flag passed to each
-                // TestRecord. The limit values themselves are not used here.
-                bool bJalnolix = GetTestIDLimits(out nID, out nLine, out nStringLength);
+                // The return value of GetTestIDLimits tells whether the instrument keeps test IDs,
+                // which TestRecord.Load takes to add their columns. The limit values themselves are
+                // not used here.
+                bool bTestIDs = GetTestIDLimits(out nID, out nLine, out nStringLength);
 
                 string[] aUsername;
                 string sUser = "";
@@ -461,7 +462,7 @@ namespace NameThisTool
                     if (((SavedLogged)cCommand).Get(cUSBInterface, ModelClass, Version, bSaved, i, out record))
                     {
                         aTests[i] = new TestRecord();
-                        aTests[i].Load(record, eTempUnits, ePressureUnits, ePollUnits, bJalnolix, 
+                        aTests[i].Load(record, eTempUnits, ePressureUnits, ePollUnits, bTestIDs, 
                             sSerial, sUser, bPrintPressure, bDateFormat);
                     }
                     else
@@ -622,7 +623,8 @@ namespace NameThisTool
                 string strB22digitL;
                 bResult = ((PCA3BSmart)cCommand).Get(cUSBInterface, nSensor, out strB22digitL);
 
-                if (bResult)
+                // An empty or NUL-only string leaves the "-" placeholder.
+                if (bResult && strB22digitL.TrimEnd('\0').Length >= 2)
                 {
                     //
                     // Parse Results
@@ -632,8 +634,7 @@ namespace NameThisTool
                     // removed before it is split into pairs.
                     strB22digitL = strB22digitL.TrimEnd('\0');
                     // Splits the string into two-character groups joined by dashes. Example:
-                    // "AABBCC" becomes "AA-BB-CC". Fewer than two characters left after trimming
-                    // makes the final Substring throw.
+                    // "AABBCC" becomes "AA-BB-CC".
                     for (int i = 0; i < (strB22digitL.Length / 2) - 1; i++)
                     {
                         sLocalGenerated += strB22digitL.Substring(i * 2, 2);
@@ -2106,7 +2107,7 @@ namespace NameThisTool
                             }
                         }
                     }
-                    else if (package.eInstrumentModel != ModelClass)
+                    else if (!bModelMatch)
                     {
                         eResult = ProgramFlash.ResponseCode.IncompatiblePkg;
                     }
@@ -2318,13 +2319,15 @@ namespace NameThisTool
                 // box halves the image.
                 double lfscalingFactor = (double)pbox.Width / 384; // Ensure logo scaling is the same as the instrument's
                 Bitmap newImage = new Bitmap(imgfromfile, (int)(imgfromfile.Width * lfscalingFactor), (int)(imgfromfile.Height * lfscalingFactor));
-                // These quality settings are applied to the source image's Graphics, not to
-                // newImage. The resize in the Bitmap constructor above does not use them.
-                Graphics g = Graphics.FromImage(imgfromfile);
+                // These quality settings are applied to newImage's Graphics (never an indexed
+                // format, which Graphics cannot draw on). The resize in the Bitmap constructor
+                // above does not use them.
+                Graphics g = Graphics.FromImage(newImage);
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                 g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
                 g.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                g.Dispose();
                 pbox.Image = null;
                 pbox.SizeMode = PictureBoxSizeMode.CenterImage;
                 pbox.Image = newImage;

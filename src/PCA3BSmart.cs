@@ -159,6 +159,9 @@ namespace NameThisTool
 				// Example: with a struct size of 4 and a 10-byte reply, the tail is 7 bytes
 				// starting at offset 3.
 				int nVarSize = arr.Length - nStructSize + 1;
+				// A reply without the tail gets a terminator, so the marshaller reads no further
+				// than the array.
+				Array.Resize(ref arr, Math.Max(arr.Length, nStructSize));
 
 				GCHandle gcHandle = GCHandle.Alloc(arr, GCHandleType.Pinned);
 				oStructData = Marshal.PtrToStructure(gcHandle.AddrOfPinnedObject(), ReturnType);

@@ -147,9 +147,10 @@ namespace NameThisTool
                     int nStringEndPos = sSensorData.IndexOf(' ');
                     if (nStringEndPos > 0)
                     {
-                        // A name starting with "CO" may itself hold a space, so the end is taken
-                        // from the next space after index 3.
-                        if (sSensorData.Substring(0, 2) == "CO")
+                        // A name starting with "CO" may itself hold a space ("CO H2"), so the end
+                        // is taken from the next space after index 3, unless the name is "CO"
+                        // alone: then the space after its status is at index 9.
+                        if (sSensorData.Substring(0, 2) == "CO" && !(sSensorData.Length > 9 && sSensorData[9] == ' '))
                         {
                             nStringEndPos = sSensorData.IndexOf(' ', 3);
                         }
@@ -165,8 +166,8 @@ namespace NameThisTool
                         break;
                     }
 
-                    //Calibration Date
-                    if (sSensorData.IndexOf(' ') == 4)
+                    //Calibration Date: its four bytes may hold the value of a space themselves
+                    if (sSensorData.Length > 4 && sSensorData[4] == ' ')
                     {
                         Int64 nTimeInSeconds = 0;
                         for (int j = 0; j < 4; j++)

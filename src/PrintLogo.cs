@@ -48,10 +48,11 @@ namespace NameThisTool
 			if (bSuccess = Get(cInterface, out arr)) 
 			{				
 				int nStructSize = Marshal.SizeOf(typeof(Logo));
+				// A reply that holds only the used rows is padded with zeros to the full Logo
+				// size, because the marshaller reads all MAX_LOGO_BYTES.
+				Array.Resize(ref arr, Math.Max(arr.Length, nStructSize));
 				
 				GCHandle gcHandle = GCHandle.Alloc(arr, GCHandleType.Pinned);
-				// The reply must be at least the full Logo size, because the marshaller reads all
-				// MAX_LOGO_BYTES.
 				Logo logoData = (Logo)Marshal.PtrToStructure(gcHandle.AddrOfPinnedObject(), typeof(Logo));
 				gcHandle.Free();
 

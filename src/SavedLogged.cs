@@ -1158,14 +1158,15 @@ namespace NameThisTool
                         else
                             destinationType = typeof(SavedLogged.DerivedValuesInsightPlus);
                         break;
-                    // No layout is chosen for InsightTech, so destinationType stays null here.
+                    // No layout is chosen for InsightTech, so destinationType stays null here and
+                    // the record is not read.
                     case InstrumentTypeStatus.ModelClass.InsightTech:
                         break;
                 }
 
                 // Stops PtrToStructure from reading past the end of the received bytes when the
-                // reply is shorter than the chosen layout.
-                if (destinationType != null && (aData == null || aData.Length < Marshal.SizeOf(destinationType)))
+                // reply is shorter than the chosen layout, or from reading without a layout.
+                if (destinationType == null || aData == null || aData.Length < Marshal.SizeOf(destinationType))
                     return (false);
 
                 // Pinning keeps the array from moving while its address is in use. The finally

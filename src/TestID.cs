@@ -32,6 +32,7 @@ namespace NameThisTool
 
             oStructData = commData;
 
+            nFlags = 0;
             bSuccess = SendAndReceive(cInterface);
 
             if (bSuccess)
@@ -53,9 +54,8 @@ namespace NameThisTool
             commData.nIDNum = nID;
             commData.nLine = nLine;
 
-            // Pads to 20 characters; input longer than 20 throws because the padding count goes
-            // negative.
-            commData.sLineText = sLineText + new string(' ', 20 - sLineText.Length);
+            // Pads or cuts to 20 characters.
+            commData.sLineText = sLineText.PadRight(20).Substring(0, 20);
 
             return base.Set(cInterface, commData);
         }
@@ -73,6 +73,7 @@ namespace NameThisTool
             
             oStructData = commData;
 
+            nFlags = 0;
             bSuccess = SendAndReceive(cInterface);
 
             if (bSuccess)

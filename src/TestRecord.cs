@@ -198,7 +198,7 @@ namespace NameThisTool
             fields.Clear();
             columns = new List<string> { Properties.TestRecordResources.DateString, Properties.TestRecordResources.TimeString,
                 Properties.TestRecordResources.TestID1String, Properties.TestRecordResources.TestID2String, Properties.TestRecordResources.TestID3String,
-                Properties.TestRecordResources.FuelString,  Properties.TestRecordResources.PercentO2String, Properties.TestRecordResources.COString,
+                Properties.TestRecordResources.FuelString,  Properties.TestRecordResources.PercentO2String, Properties.TestRecordResources.ppmCOString,
                 Properties.TestRecordResources.ppmCOParenO2String, Properties.TestRecordResources.PercentEfficiencyString,
                 Properties.TestRecordResources.PercentCO2String, Properties.TestRecordResources.PercentEAString, 
                 Properties.TestRecordResources.TStkString, Properties.TestRecordResources.TAirString, Properties.TestRecordResources.TempUnitsString, 

@@ -282,7 +282,7 @@ namespace NameThisTool
             {
                 if (cInterface.Write(ref oMessage, ref nSize))
                 {
-                    for (int i = 0; i < 5; i++)
+                    for (int i = 0; i < 5; )
                     {
                         if (cInterface.Read(out oMessageRcvd))
                         {
@@ -492,6 +492,7 @@ namespace NameThisTool
         }
         public bool Get(USBInterface cInterface, out byte nByte)
         {
+            nFlags = 0;
             bool bRetVal = SendAndReceive(cInterface);
             if (bRetVal)
             {
@@ -529,6 +530,7 @@ namespace NameThisTool
         }
         public bool Get(USBInterface cInterface, out UInt32 nUInt32)
         {
+            nFlags = 0;
             bool bRetVal = SendAndReceive(cInterface);
             if (bRetVal)
             {
@@ -571,6 +573,7 @@ namespace NameThisTool
         {
             bool bRetVal = false;
 
+            nFlags = 0;
             bRetVal = SendAndReceive(cInterface);
 
             if (bRetVal)
@@ -609,6 +612,7 @@ namespace NameThisTool
         }
         public bool Get(USBInterface cInterface, out float fValue)
         {
+            nFlags = 0;
             bool bRetVal = SendAndReceive(cInterface);
             if (bRetVal)
             {
@@ -649,6 +653,7 @@ namespace NameThisTool
 
         public bool Get(USBInterface cInterface, out T genericStruct)
         {
+            nFlags = 0;
             bool bRetVal = SendAndReceive(cInterface);
             if (bRetVal)
             {
@@ -756,6 +761,7 @@ namespace NameThisTool
             f.bTransferFinished = false;
             Struct fTemp = new Struct();
             fTemp.nChunkStart = 0;
+            nFlags = 0;
 
             while (f.bTransferFinished == false)
             {

@@ -176,15 +176,14 @@ namespace NameThisTool
             // Get the header in the first 2 bytes of the message and put it into a more usable format from a C++ struct.
             int nHeaderSize = Marshal.SizeOf(this.head);
             // A raw message shorter than the two-byte header gives a negative length on the next
-            // line and throws; a two-byte message gives an empty body.
-            IntPtr pHeader = Marshal.AllocHGlobal(nHeaderSize);
+            // line and throws before the header buffer is allocated; a two-byte message gives an
+            // empty body.
             byte[] rawBody = new byte[rawMessage.Length - nHeaderSize];
+            IntPtr pHeader = Marshal.AllocHGlobal(nHeaderSize);
             Marshal.Copy(rawMessage, 0, pHeader, nHeaderSize);
             this.head = (Header)Marshal.PtrToStructure(pHeader, typeof(Header));
             Array.Copy(rawMessage, nHeaderSize, rawBody, 0, rawMessage.Length - nHeaderSize);
             this.body = rawBody;
-            // The unmanaged buffer is freed only on the normal path; an exception in the copies
-            // above leaves it allocated.
             Marshal.FreeHGlobal(pHeader);
         }
 

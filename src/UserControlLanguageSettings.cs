@@ -143,10 +143,9 @@ namespace NameThisTool
         {
             set
             {
-                // An enum value equal to Items.Count passes this check and then makes
-                // SelectedIndex throw. Setting the index raises SelectedIndexChanged, which
-                // relabels the panel in the chosen language.
-                if (((int)value) <= comboBoxLanguages.Items.Count)
+                // A value past the last item selects the first. Setting the index raises
+                // SelectedIndexChanged, which relabels the panel in the chosen language.
+                if (((int)value) < comboBoxLanguages.Items.Count)
                     comboBoxLanguages.SelectedIndex = (int)value;
                 else
                     comboBoxLanguages.SelectedIndex = 0;
@@ -222,6 +221,10 @@ namespace NameThisTool
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                timerBlinkText.Dispose();
             }
             base.Dispose(disposing);
         }

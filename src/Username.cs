@@ -30,6 +30,7 @@ namespace NameThisTool
 
             oStructData = commData;
 
+            nFlags = 0;
             bSuccess = SendAndReceive(cInterface);
 
             if (bSuccess)
@@ -51,9 +52,8 @@ namespace NameThisTool
         {
             Struct commData = new Struct();
             commData.nLine = nLine;
-            // Pads to exactly 20 characters. Text longer than 20 makes the padding count negative
-            // and throws.
-            commData.sUsername = sLineText + new string(' ', 20 - sLineText.Length);
+            // Pads or cuts to exactly 20 characters.
+            commData.sUsername = sLineText.PadRight(20).Substring(0, 20);
 
             return base.Set(cInterface, commData);
         }

@@ -45,10 +45,17 @@ namespace NameThisTool.Tests
             {
                 ComboBox sensors = Helpers.Get<ComboBox>(form, "SensorNames");
                 MaskedTextBox code = Helpers.Get<MaskedTextBox>(form, "PCA3BSmartCode");
-                Helpers.Click(form, "bSmartToolStripMenuItem_Click");
+                // A date whose low byte is a space (0x69F87120 s), and a sensor named "CO" alone
+                // whose code the instrument cannot give.
+                standIn.state.sensors[0].calDate = new System.DateTime(2026, 5, 4, 10, 12, 48);
+                standIn.state.sensors.Add(new Sensor { nNumber = 2, sName = "CO", calDate = new System.DateTime(2026, 3, 1), eSource = PCA3BSmartData.CalSource.CS_BSMART, sCode = "" });
+                Assert.Empty(Helpers.AnswerMessageBoxes(DialogResult.OK, () => Helpers.Click(form, "bSmartToolStripMenuItem_Click")));
                 Assert.True(Helpers.Get<Panel>(form, "panelPCA3BSmart").Visible);
-                Assert.Equal(4, Helpers.Get<TableLayoutPanel>(form, "BSmartInfoTable").RowCount);
+                Assert.Equal(5, Helpers.Get<TableLayoutPanel>(form, "BSmartInfoTable").RowCount);
                 Assert.Equal("CO H2", Helpers.Get<Label>(form, "BSmart2").Text);
+                Assert.Equal(standIn.state.sensors[0].calDate.ToString(), Helpers.Get<Label>(form, "CalDate1").Text);
+                Assert.Equal("CO", Helpers.Get<Label>(form, "BSmart4").Text);
+                Assert.Equal("-", Helpers.Get<Label>(form, "BSmartCode4").Text);
                 Assert.Equal(R.CalSourceBSmartString, Helpers.Get<Label>(form, "CalType1").Text);
                 Assert.Equal("11-95-00-00-06", Helpers.Get<Label>(form, "BSmartCode1").Text);
                 Assert.Equal("-", Helpers.Get<Label>(form, "CalDate3").Text);

@@ -71,6 +71,22 @@ namespace NameThisTool.Tests
         }
 
         [Fact]
+        public void RecordsWithNoLayoutOrNoCommandAreNotReportedRead()
+        {
+            using (StandIn standIn = Helpers.StartStandIn("InsightPlus"))
+            {
+                object record;
+                Assert.False(new SavedLogged().Get(new Instrument().cUSBInterface, InstrumentTypeStatus.ModelClass.InsightTech, "V1.00", true, 0, out record));
+                Assert.Null(record);
+
+                standIn.state.normalCommands.Remove(USBMessage.CommandType.SavedLogged);
+                BackgroundWorker worker = new BackgroundWorker();
+                TestRecord[] aTests;
+                Assert.False(new Instrument().GetSavedLoggedRecords(out aTests, true, ref worker));
+            }
+        }
+
+        [Fact]
         public void AnExistingFileIsKeptWhenTheUserSaysNoAndCancelStopsALongRetrieval()
         {
             using (StandIn standIn = Helpers.StartStandIn("PCA3"))

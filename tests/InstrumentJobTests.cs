@@ -154,6 +154,10 @@ namespace NameThisTool.Tests
                 Helpers.Click(form, "buttonSetCustomerID_Click");
                 Helpers.Click(form, "userCustomerIDToolStripMenuItem_Click");
                 Assert.Equal(new[] { "Bright Boilers Inc", "9 Elm Road", "555-0199" }, lines.Select(x => x.Text.TrimEnd()));
+
+                lines[2].Text = "Service 555-0199 ext 42";
+                Helpers.Click(form, "buttonSetCustomerID_Click");
+                Assert.Equal("Service 555-0199 ext", standIn.state.aUserLines[2]);
             }
         }
     }

@@ -60,6 +60,11 @@ namespace NameThisTool.Tests
                 Assert.Null(standIn.state.aLogo);
                 Assert.Equal(192, Helpers.Get<Bitmap>(form, "m_CurrentLogo").Width);
 
+                standIn.state.normalCommands.Remove(USBMessage.CommandType.FproUserLogo);
+                Helpers.Click(form, "buttonDefaultCustomerLogo_Click");
+                Helpers.RunUntil(() => Helpers.Get<ToolStripMenuItem>(form, "settingsToolStripMenuItem").Enabled);
+                Assert.Null(current.Image);
+
                 Helpers.Click(form, "buttonCancelSetCustomerLogo_Click");
                 Assert.True(Helpers.Get<Panel>(form, "panelDefault").Visible);
             }
@@ -111,6 +116,15 @@ namespace NameThisTool.Tests
                     Assert.Equal("Bio oil", slot2.Text);
                     Helpers.AnswerMessageBoxes(DialogResult.Yes, () => Helpers.Click(form, "buttonClearCustFuel2_Click"));
                     Assert.Equal(R.StarEmptyStarString, slot2.Text);
+
+                    // A Get after a Set on the same command reads the slot back.
+                    CustomFuel command = new CustomFuel();
+                    USBInterface link = Helpers.Get<Instrument>(form, "cInstrument").cUSBInterface;
+                    USBCommand.Fuel fuel = new USBCommand.Fuel();
+                    fuel.Zaltero.sName = "Peat";
+                    fuel.Sieg.sName = "Peat";
+                    Assert.True(bUS ? command.SetZaltero(link, 0, fuel) && command.GetZaltero(link, 0, out fuel) : command.SetSieg(link, 0, fuel) && command.GetSieg(link, 0, out fuel));
+                    Assert.Equal("Peat", bUS ? fuel.Zaltero.sName : fuel.Sieg.sName);
                 }
             }
         }
@@ -153,6 +167,7 @@ namespace NameThisTool.Tests
                 string sBroken = Path.GetTempFileName();
                 File.WriteAllBytes(sBroken, new byte[10]);
                 Assert.Equal(R.InvalidPackageSelectedString, Update(form, sBroken));
+                Assert.StartsWith(R.AnErrorOccurredString, Update(form, Path.Combine(Path.GetTempPath(), "no such folder", "V3.10.pkg")));
                 Assert.Equal(R.ProgrammingFailedPackageFileNotMeantForInstrumentString, Update(form, Package(InstrumentTypeStatus.ModelClass.InsightPlus, 3, 0x8000, 1000)));
                 Assert.Equal(InstrumentTypeStatus.OperatingMode.Boot, standIn.state.eMode);
                 Assert.Equal(R.PackageFileIncompatibleWithThisInstrumentString, Update(form, Package(InstrumentTypeStatus.ModelClass.PCA3, 4, 0x8000, 1000)));

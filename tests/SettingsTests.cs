@@ -54,6 +54,14 @@ namespace NameThisTool.Tests
                 Assert.True(standIn.state.flags[USBMessage.CommandType.NOxMethod]);
                 Assert.Equal(new byte[] { 1, 2, 3, 4, 9, 0 }, standIn.state.runHoldSlots);
 
+                // A Get after a Set on the same command reads what the instrument holds.
+                TemperatureUnits units = new TemperatureUnits();
+                byte nUnits;
+                Assert.True(units.Set(Helpers.Get<Instrument>(form, "cInstrument").cUSBInterface, 0));
+                standIn.state.settingValues[SettingCount.Enum.TempUnits] = 1;
+                Assert.True(units.Get(Helpers.Get<Instrument>(form, "cInstrument").cUSBInterface, out nUnits));
+                Assert.Equal(1, nUnits);
+
                 standIn.state.settingValues[SettingCount.Enum.Fuel] = 6;
                 Helpers.Click(form, "buttonSettingsReload_Click");
                 Assert.Equal("Wood", fuel.SelectedItem);

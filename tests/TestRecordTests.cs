@@ -49,5 +49,25 @@ namespace NameThisTool.Tests
             Assert.Equal("15.4", Cell("CO2 Max (%)"));
             Assert.False(record.JalnolixEquations);
         }
+
+        [Fact]
+        public void A32BitUSCombustionTestKeepsItsCO()
+        {
+            SavedLogged.DerivedValuesPCA232bitZaltero dv = new SavedLogged.DerivedValuesPCA232bitZaltero();
+            dv.eMeasurementMode = SavedLogged.MeasurementType.Combustion;
+            dv.fCO = 40f;
+            dv.FuelCoef.sName = "Oil 2";
+            dv.Timestamp = new USBCommand.RTC { nYear = 2026, nMonth = 3, nDayOfMonth = 9 };
+            dv.TestID.aText = new byte[60];
+            string sFile = Path.GetTempFileName();
+
+            TestRecord record = new TestRecord();
+            record.Load((object)dv, TemperatureUnits.Enum.Celsius, PressureUnits.Enum.Pascals, PollutionUnits.Enum.PartsPerMillion, false, "", "", true, false);
+            Assert.True(record.SaveHeader(sFile) && record.Save(sFile));
+
+            string[] aLines = File.ReadAllLines(sFile, Encoding.Default);
+            File.Delete(sFile);
+            Assert.Equal("   40", aLines[1].Split(',')[System.Array.IndexOf(aLines[0].Split(','), "ppm CO")]);
+        }
     }
 }

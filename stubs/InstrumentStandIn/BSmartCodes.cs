@@ -129,18 +129,12 @@ namespace InstrumentStandIn
         }
 
         /// <summary>
-        /// The instrument's clock to the second; a moment whose date bytes would hold the space
-        /// that separates the sensor table's fields is moved on by a second.
+        /// The instrument's clock to the second.
         /// </summary>
         private DateTime InstrumentNow()
         {
             DateTime now = DateTime.Now.AddSeconds(state.nClockOffsetSeconds);
-            now = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond));
-            while (BitConverter.GetBytes((uint)(now - referenceTime).TotalSeconds).Contains((byte)' '))
-            {
-                now = now.AddSeconds(1);
-            }
-            return now;
+            return now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond));
         }
 
         internal static Sensor ParseSensor(string[] aFields)
