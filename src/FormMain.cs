@@ -2109,16 +2109,16 @@ namespace NameThisTool
             {
                 if (!m_bDefaultLogo)
                 {
-                    cInstrument.SetPrintLogo(m_NewLoadedLogo, bwCustomerLogo);
+                    bool bSent = cInstrument.SetPrintLogo(m_NewLoadedLogo, bwCustomerLogo);
 
                     // Waits until ProgressChanged has driven the bar to its maximum, so that the
                     // completion handler reads the logo back only after the transfer has been
-                    // reported finished.
+                    // reported finished. A transfer that failed never reports it.
                     do
                     {
                         // Don't let the booting of the form happen untill the progress bar update new picture transfer is complete
                     }
-                    while (pbarCustomerLogo.Value < pbarCustomerLogo.Maximum);
+                    while (bSent && pbarCustomerLogo.Value < pbarCustomerLogo.Maximum);
                 }
                 else
                 {

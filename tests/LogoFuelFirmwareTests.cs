@@ -61,7 +61,7 @@ namespace NameThisTool.Tests
                 Assert.Equal(192, Helpers.Get<Bitmap>(form, "m_CurrentLogo").Width);
 
                 standIn.state.normalCommands.Remove(USBMessage.CommandType.FproUserLogo);
-                Helpers.Click(form, "buttonDefaultCustomerLogo_Click");
+                Helpers.Click(form, "buttonSetNewCustomerLogo_Click");
                 Helpers.RunUntil(() => Helpers.Get<ToolStripMenuItem>(form, "settingsToolStripMenuItem").Enabled);
                 Assert.Null(current.Image);
 
