@@ -56,10 +56,11 @@ namespace NameThisTool.Tests
 
                 // A Get after a Set on the same command reads what the instrument holds.
                 TemperatureUnits units = new TemperatureUnits();
+                USBInterface link = Helpers.Get<Instrument>(form, "cInstrument").cUSBInterface;
                 byte nUnits;
-                Assert.True(units.Set(Helpers.Get<Instrument>(form, "cInstrument").cUSBInterface, 0));
+                Assert.True(units.Set(link, 0));
                 standIn.state.settingValues[SettingCount.Enum.TempUnits] = 1;
-                Assert.True(units.Get(Helpers.Get<Instrument>(form, "cInstrument").cUSBInterface, out nUnits));
+                Assert.True(units.Get(link, out nUnits));
                 Assert.Equal(1, nUnits);
 
                 standIn.state.settingValues[SettingCount.Enum.Fuel] = 6;
